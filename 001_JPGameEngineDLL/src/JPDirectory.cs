@@ -10,14 +10,10 @@ namespace JPGameEngineDLL
 		// Get this app directory path
 		public static string getApplicationPath()
 		{
-			// CodeBase is a URI, so its folder name begins with a scheme prefix.
-			string path				= Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-			string refinedpath		="";	// refined path
-			// Example: "file:\C:\Game" gives "C:\Game".
-			for(int i=6;i<path.Length;i++)	// skip first six characters which are file:\
-				refinedpath		=refinedpath+path[i];
+			// CodeBase is a URI; its local path is the file's path on Windows and under Mono alike.
+			string path				= Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 			
-			return refinedpath;
+			return path;
 		}
 
 		// Get sub directories
@@ -32,11 +28,11 @@ namespace JPGameEngineDLL
 				int	length	= data.GetValue(x).ToString().Length;
 				string	lookedAt= data.GetValue(x).ToString();
 				string	refinedString	="";
-				// Scans back to the last backslash to keep only the folder's own name; the first
-				// character is never checked.
+				// Scans back to the last directory separator to keep only the folder's own name; the
+				// first character is never checked.
 				for(int i=length-1;i>0;i--)
 				{					
-					if(lookedAt[i]=='\\')
+					if(lookedAt[i]==Path.DirectorySeparatorChar)
 						break;
 					else
 					{
