@@ -163,7 +163,7 @@ namespace JPGameEngineExample
 					{
 						m_X += (sbyte)movex;
 						m_Y += (sbyte)movey;
-						myGameClass.theGameEngine.SoundFXContainer.PlayFX((int)id_fx);
+						myGameClass.theGameEngine.SoundFXContainer.PlayFX(id_fx);
 					}
 				}
 			}

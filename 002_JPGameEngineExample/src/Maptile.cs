@@ -60,9 +60,9 @@ namespace JPGameEngineExample
         public static void InitGraphics()
         {
             sprites = new JPSpriteSingle[3];
-            sprites[0] = new JPSpriteSingle("Graphic/dirt32.jpg", JPSprite.TextureSizes.x32, JPSprite.TextureSizes.x32, Color.Black);
-            sprites[1] = new JPSpriteSingle("Graphic/water32.jpg", JPSprite.TextureSizes.x32, JPSprite.TextureSizes.x32, Color.Black);
-            sprites[2] = new JPSpriteSingle("Graphic/grass32.jpg", JPSprite.TextureSizes.x32, JPSprite.TextureSizes.x32, Color.Black);
+            sprites[0] = new JPSpriteSingle("Graphic/dirt32.jpg", JPSprite.TextureSizes.T032, JPSprite.TextureSizes.T032, Color.Black);
+            sprites[1] = new JPSpriteSingle("Graphic/water32.jpg", JPSprite.TextureSizes.T032, JPSprite.TextureSizes.T032, Color.Black);
+            sprites[2] = new JPSpriteSingle("Graphic/grass32.jpg", JPSprite.TextureSizes.T032, JPSprite.TextureSizes.T032, Color.Black);
         }
 
         private uint m_X;

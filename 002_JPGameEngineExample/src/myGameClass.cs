@@ -26,8 +26,8 @@ namespace JPGameEngineExample
 		public static void MyInitializeGraphic()
 		{
 			myGameClass.theSpriteContainer = new JPSpriteContainer();
-			myGameClass.theSpriteContainer.Add(new JPSpriteSingle("Graphic/Hero.bmp", JPSprite.TextureSizes.x32, JPSprite.TextureSizes.x32, Color.Black), "Hero");
-			myGameClass.theSpriteContainer.Add(new JPSpriteSingle("Graphic/apple.bmp", JPSprite.TextureSizes.x32, JPSprite.TextureSizes.x32, Color.Black), "Apple");
+			myGameClass.theSpriteContainer.Add(new JPSpriteSingle("Graphic/Hero.bmp", JPSprite.TextureSizes.T032, JPSprite.TextureSizes.T032, Color.Black), "Hero");
+			myGameClass.theSpriteContainer.Add(new JPSpriteSingle("Graphic/apple.bmp", JPSprite.TextureSizes.T032, JPSprite.TextureSizes.T032, Color.Black), "Apple");
 			// The sprite container must be filled first, because Map, Hero, Fruit and Panel all
 			// look sprites up by name in their constructors.
 			myGameClass.theMap = new Map();
@@ -37,7 +37,7 @@ namespace JPGameEngineExample
 			myGameClass.theMap.LoadMap("Map1");
 			myGameClass.thePanel = new Panel(myGameClass.theMap);
 			myGameClass.id_backsound = myGameClass.theGameEngine.MP3Juxebox.AddMP3Track("Sounds/wow_legends.mp3");
-			myGameClass.theGameEngine.MP3Juxebox.Play((int)myGameClass.id_backsound, -1000);
+			myGameClass.theGameEngine.MP3Juxebox.Play(myGameClass.id_backsound, -1000);
 		}
 
 		public static void MyCleanUp()
