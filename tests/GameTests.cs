@@ -118,7 +118,7 @@ namespace JPGameEngineTests
 			Assert.True(AnyPixel(frame, new Rectangle(5, 5, 60, 15), c => c.R > 128 && c.B > 128 && c.G > 128));
 			Assert.Contains("AudioVideoPlayback: play Sounds/wow_legends.mp3", output);
 			Assert.Equal(-1000, engine.MP3Juxebox.Volume);
-			Assert.StartsWith("[", File.ReadAllLines(LogPath)[0]);
+			Assert.EndsWith("]Debugger Started", File.ReadAllLines(LogPath)[0]);
 		}
 
 		static IEnumerable Start(Action<JPGameEngine> engine, Action<Bitmap> frame)
