@@ -99,9 +99,8 @@ namespace JPGameEngineTests
 		public void StartShowsMapObjectsHeroPanelAndFrameRateAndPlaysTheTrack()
 		{
 			File.Delete(LogPath);
-			Bitmap frame = null;
-			JPGameEngine engine = null;
-			string output = RunGame(delegate { return Start(e => engine = e, f => frame = f); });
+			string output = RunGame(Start);
+			Bitmap frame = Device3D(myGameClass.theGameEngine).BackBuffer;
 
 			Assert.Equal(92u, TheHero.HP_Current);
 			Assert.Equal(100u, TheHero.HP_Max);
@@ -117,20 +116,17 @@ namespace JPGameEngineTests
 			Assert.True(AnyPixel(frame, new Rectangle(157, 680, 30, 20), c => c.R > 128));
 			Assert.True(AnyPixel(frame, new Rectangle(5, 5, 60, 15), c => c.R > 128 && c.B > 128 && c.G > 128));
 			Assert.Contains("AudioVideoPlayback: play Sounds/wow_legends.mp3", output);
-			Assert.Equal(-1000, engine.MP3Juxebox.Volume);
+			Assert.Equal(-1000, myGameClass.theGameEngine.MP3Juxebox.Volume);
 			Assert.EndsWith("]Debugger Started", File.ReadAllLines(LogPath)[0]);
 		}
 
-		static IEnumerable Start(Action<JPGameEngine> engine, Action<Bitmap> frame)
+		static IEnumerable Start()
 		{
 			yield return null;
-			yield return null;
-			engine(myGameClass.theGameEngine);
 			Form window = Window(myGameClass.theGameEngine);
 			Assert.Equal(FormBorderStyle.None, window.FormBorderStyle);
 			Assert.Equal(Screen.PrimaryScreen.Bounds, window.Bounds);
 			Assert.Equal(PresentInterval.Immediate, Device3D(myGameClass.theGameEngine).PresentationParameters.PresentationInterval);
-			frame((Bitmap)Device3D(myGameClass.theGameEngine).BackBuffer.Clone());
 		}
 
 		[Fact]

@@ -43,6 +43,16 @@ namespace JPGameEngineTests
 		}
 
 		/// <summary>
+		/// A sound file; the stand-in only reads it, so a few empty bytes do.
+		/// </summary>
+		static string SoundFile(string name)
+		{
+			string path = TempFile(name);
+			File.WriteAllBytes(path, new byte[44]);
+			return path;
+		}
+
+		/// <summary>
 		/// A picture of the given width and height, red on the left and black on the right half.
 		/// </summary>
 		static string RedAndBlackPicture(string name, int width, int height)
@@ -102,9 +112,7 @@ namespace JPGameEngineTests
 		[Fact]
 		public void SoundFXContainerPlaysAndStopsByIdFromOne()
 		{
-			string first = TempFile("first.wav"), second = TempFile("second.wav");
-			File.WriteAllBytes(first, new byte[44]);
-			File.WriteAllBytes(second, new byte[44]);
+			string first = SoundFile("first.wav"), second = SoundFile("second.wav");
 			JPSoundFXContainer container = new JPSoundFXContainer(new Control());
 			Assert.Equal(1, container.AddSoundFX(first));
 			Assert.Equal(2, container.AddSoundFX(second));
@@ -121,9 +129,7 @@ namespace JPGameEngineTests
 		[Fact]
 		public void JukeboxPlaysATrackAtItsVolumeAndStartsItAgainWhenItEnds()
 		{
-			string one = TempFile("one.mp3"), two = TempFile("two.mp3");
-			File.WriteAllBytes(one, new byte[1]);
-			File.WriteAllBytes(two, new byte[1]);
+			string one = SoundFile("one.mp3"), two = SoundFile("two.mp3");
 			JPMP3Jukebox jukebox = new JPMP3Jukebox();
 			Assert.Equal(1, jukebox.AddMP3Track(one));
 			Assert.Equal(2, jukebox.AddMP3Track(two));
@@ -150,9 +156,7 @@ namespace JPGameEngineTests
 		[Fact]
 		public void IdsOutOfRangeAreIgnoredAndTrack256IsRefused()
 		{
-			string wave = TempFile("first.wav"), track = TempFile("one.mp3");
-			File.WriteAllBytes(wave, new byte[44]);
-			File.WriteAllBytes(track, new byte[1]);
+			string wave = SoundFile("first.wav"), track = SoundFile("one.mp3");
 			JPSoundFXContainer container = new JPSoundFXContainer(new Control());
 			container.AddSoundFX(wave);
 			Assert.Equal("", Output(delegate { container.PlayFX(0); container.PlayFX(2); container.StopFX(0); container.StopFX(2); }));

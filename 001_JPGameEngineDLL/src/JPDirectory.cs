@@ -11,9 +11,7 @@ namespace JPGameEngineDLL
 		public static string getApplicationPath()
 		{
 			// CodeBase is a URI; its local path is the file's path on Windows and under Mono alike.
-			string path				= Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-			
-			return path;
+			return Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		}
 
 		// Get sub directories
