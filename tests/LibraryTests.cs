@@ -305,7 +305,7 @@ namespace JPGameEngineTests
 			string path = RedAndBlackPicture("quad.bmp", 2, 1);
 			Device device = NewDevice();
 			JPTextureRectangle.Init(device);
-			JPTextureRectangle rectangle = new JPTextureRectangle(path, new Vector3(1, 2, 3), new Vector2(4, 5), Color.White);
+			JPTextureRectangle rectangle = new JPTextureRectangle(path, new Vector3(1, 2, 3), new Vector2(4, 5), Color.Black);
 			rectangle.MoveTo(new Vector3(7, 8, 9));
 			rectangle.Draw();
 
@@ -323,6 +323,12 @@ namespace JPGameEngineTests
 			Assert.Equal(new Size(2, 1), texture.Size);
 			Assert.Equal(255, texture.GetPixel(0, 0).A);
 			Assert.Equal(0, texture.GetPixel(1, 0).A);
+
+			// the given colour is the key, not always black
+			new JPTextureRectangle(path, new Vector3(1, 2, 3), new Vector2(4, 5), Color.Red).Draw();
+			texture = device.Texture0.Bitmap;
+			Assert.Equal(0, texture.GetPixel(0, 0).A);
+			Assert.Equal(255, texture.GetPixel(1, 0).A);
 		}
 
 		[Fact]

@@ -30,9 +30,9 @@ namespace JPGameEngineDLL
 		public void		Disconnect()
 		{
 			// Valid only after InitializeKeyboard; the device is null before it.
-			m_keyBoard.Unacquire();
 			if(m_threadUpdateInput!=null)
 				m_threadUpdateInput.Abort();		// need to terminate thread
+			m_keyBoard.Unacquire();
 		}
 
 		public void InitializeKeyboard(Form form,bool bBackgroundThread)

@@ -81,9 +81,9 @@ namespace JPGameEngineDLL
 
 		public void	CreateVertexBuffer()
 		{
-			// Width and height of 0 take the image file's size, with one mip level; black is the
-			// colour key.
-			Texture = TextureLoader.FromFile(tdDevice,textureFile , 0,0, 1, 0, Format.Unknown,  Pool.Managed,Filter.None,Filter.None,Color.Black.ToArgb());
+			// Width and height of 0 take the image file's size, with one mip level; the given
+			// transparent colour is the colour key.
+			Texture = TextureLoader.FromFile(tdDevice,textureFile , 0,0, 1, 0, Format.Unknown,  Pool.Managed,Filter.None,Filter.None,m_Transparent.ToArgb());
 			
 			VertexBuffer=new VertexBuffer(typeof(CustomVertex.PositionTextured),
 				4,tdDevice,0,CustomVertex.PositionTextured.Format,

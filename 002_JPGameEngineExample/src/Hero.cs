@@ -16,8 +16,12 @@ namespace JPGameEngineExample
 		{
 			m_X = (m_Y = 0);
 			m_uiFruits = 0U;
-			// Current HP starts at 92 whatever inHP is; inHP only sets the maximum.
+			// Current HP starts at 92, or at inHP when that is lower; inHP sets the maximum.
 			m_HP = 92U;
+			if (m_HP > inHP)
+			{
+				m_HP = inHP;
+			}
 			m_HPMax = inHP;
 			m_Picture = myGameClass.theSpriteContainer.getRefToSprite("Hero");
 			id_fx = myGameClass.theGameEngine.SoundFXContainer.AddSoundFX("Sounds/step.wav");

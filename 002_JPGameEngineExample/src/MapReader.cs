@@ -121,10 +121,9 @@ namespace JPGameEngineExample
                             }
                             else
                             {
-                                // Energy is read as sbyte, so values above 127 wrap; a negative
-                                // value cast to uint becomes a very large number.
-                                sbyte foodEnergy = (sbyte)getValue();
-                                theMap.MapObject_Add(new Fruit(x, y, (uint)foodEnergy, Fruit.enumFruitType.Apple));
+                                // A negative value cast to uint becomes a very large number.
+                                uint foodEnergy = (uint)getValue();
+                                theMap.MapObject_Add(new Fruit(x, y, foodEnergy, Fruit.enumFruitType.Apple));
                             }
                         }
                         else
