@@ -24,9 +24,9 @@ namespace JPGameEngineDLL
 		public JPSprite(string strPic,TextureSizes width,TextureSizes height,Color TransparentColor)
 		{
 			// In case any form of transparency is desired, set the fourth byte.
-			Color c = Color.FromArgb(255,(int)TransparentColor.R,
-										 (int)TransparentColor.G,
-										 (int)TransparentColor.B);
+			Color c = Color.FromArgb(255,TransparentColor.R,
+										 TransparentColor.G,
+										 TransparentColor.B);
 
 			// Alpha is forced to 255 above, so texels matching the colour key's RGB become
 			// transparent whatever alpha the caller passed.

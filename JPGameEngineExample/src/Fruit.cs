@@ -48,8 +48,8 @@ namespace JPGameEngineExample
 
 		public override void Draw()
 		{
-			m_Sprites[(int)m_Type].PosX = (float)((int)m_X * 32);
-			m_Sprites[(int)m_Type].PosY = (float)((int)m_Y * 32);
+			m_Sprites[(int)m_Type].PosX = m_X * 32;
+			m_Sprites[(int)m_Type].PosY = m_Y * 32;
 			m_Sprites[(int)m_Type].Draw();
 		}
 

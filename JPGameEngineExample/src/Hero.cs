@@ -108,7 +108,7 @@ namespace JPGameEngineExample
 		{
 			get
 			{
-				return (int)movex;
+				return movex;
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace JPGameEngineExample
 		{
 			get
 			{
-				return (int)movey;
+				return movey;
 			}
 		}
 
@@ -134,9 +134,9 @@ namespace JPGameEngineExample
 				fMoveUpdateTime = 0f;
 				// The sbyte sum goes straight to isTile_Walkabel; a step off the grid edge gives
 				// an index outside the tile array.
-				if (theMap.isTile_Walkabel((sbyte)((int)m_X + (int)movex), (sbyte)((int)m_Y + (int)movey)))
+				if (theMap.isTile_Walkabel((sbyte)(m_X + movex), (sbyte)(m_Y + movey)))
 				{
-					MapObject mapObject = theMap.getMapObject((sbyte)((int)m_X + (int)movex), (sbyte)((int)m_Y + (int)movey));
+					MapObject mapObject = theMap.getMapObject((sbyte)(m_X + movex), (sbyte)(m_Y + movey));
 					if (mapObject != null)
 					{
 						// Interact(Hero) is made on the map's hero, not on this instance.
@@ -165,8 +165,8 @@ namespace JPGameEngineExample
 					// already placed the hero themselves.
 					if (bMove)
 					{
-						m_X += (sbyte)movex;
-						m_Y += (sbyte)movey;
+						m_X += movex;
+						m_Y += movey;
 						myGameClass.theGameEngine.SoundFXContainer.PlayFX(id_fx);
 					}
 				}
@@ -199,8 +199,8 @@ namespace JPGameEngineExample
 
 		public void Draw()
 		{
-			m_Picture.PosX = (float)((int)m_X * 32);
-			m_Picture.PosY = (float)((int)m_Y * 32);
+			m_Picture.PosX = m_X * 32;
+			m_Picture.PosY = m_Y * 32;
 			m_Picture.Draw();
 		}
 

@@ -60,7 +60,7 @@ namespace JPGameEngineExample
 		/// </summary>
 		public bool isTile_Walkabel(sbyte x, sbyte y)
 		{
-			return m_theMap[(int)x, (int)y].isWalkebal;
+			return m_theMap[x, y].isWalkebal;
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace JPGameEngineExample
 			while (i < m_listMapObjects.Count)
 			{
 				MapObject mapObject = (MapObject)m_listMapObjects[i];
-				if ((sbyte)mapObject.X == x && (sbyte)mapObject.Y == y)
+				if (mapObject.X == x && mapObject.Y == y)
 				{
 					return mapObject;
 				}
