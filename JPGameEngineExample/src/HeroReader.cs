@@ -33,14 +33,13 @@ namespace JPGameEngineExample
                     {
                         break;
                     }
-                    string strKey = identifier;
-                    if (strKey != null)
+                    if (identifier != null)
                     {
-                        if (!(strKey == "HP"))
+                        if (!(identifier == "HP"))
                         {
-                            if (!(strKey == "STR"))
+                            if (!(identifier == "STR"))
                             {
-                                if (strKey == "Picture")
+                                if (identifier == "Picture")
                                 {
                                     strPicture = getString();
                                 }

@@ -74,13 +74,10 @@ namespace JPGameEngineExample
                     {
                         break;
                     }
-                    string strKey = identifier;
-                    if (strKey != null && strKey == "Startposition")
+                    if (identifier == "Startposition")
                     {
-                        sbyte xpos = (sbyte)getValue();
-                        sbyte ypos = (sbyte)getValue();
-                        theHero.XPos = xpos;
-                        theHero.YPos = ypos;
+                        theHero.XPos = (sbyte)getValue();
+                        theHero.YPos = (sbyte)getValue();
                     }
                 }
                 return true;
@@ -105,14 +102,13 @@ namespace JPGameEngineExample
                     }
                     sbyte x = (sbyte)getValue();
                     sbyte y = (sbyte)getValue();
-                    string strType = identifier;
-                    if (strType != null)
+                    if (identifier != null)
                     {
-                        if (!(strType == "load"))
+                        if (!(identifier == "load"))
                         {
-                            if (!(strType == "fruit"))
+                            if (!(identifier == "fruit"))
                             {
-                                if (strType == "teleporter")
+                                if (identifier == "teleporter")
                                 {
                                     sbyte toX = (sbyte)getValue();
                                     sbyte toY = (sbyte)getValue();
@@ -129,9 +125,9 @@ namespace JPGameEngineExample
                         else
                         {
                             string filepath = getString();
-                            sbyte toX2 = (sbyte)getValue();
-                            sbyte toY2 = (sbyte)getValue();
-                            theMap.MapObject_Add(new LoadNewLevel(x, y, filepath, toX2, toY2));
+                            sbyte toX = (sbyte)getValue();
+                            sbyte toY = (sbyte)getValue();
+                            theMap.MapObject_Add(new LoadNewLevel(x, y, filepath, toX, toY));
                         }
                     }
                 }

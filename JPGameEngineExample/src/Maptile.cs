@@ -13,10 +13,9 @@ namespace JPGameEngineExample
         {
             m_X = x;
             m_Y = y;
-            uint tileNumber = tile;
             // 0 = dirt, 1 = water (blocked), 2 = grass. Any other number leaves the defaults: type
             // Dirt and not walkable.
-            switch (tileNumber)
+            switch (tile)
             {
                 case 0u:
                     m_TileType = Maptile.TileType.Dirt;
